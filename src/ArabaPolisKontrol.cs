@@ -1,0 +1,293 @@
+using UnityEngine;
+
+/// <summary>
+/// Drives the player car, spawns road and traffic ahead, draws the speed and distance HUD, and ends
+/// the run on a collision.
+/// </summary>
+public class ArabaPolisKontrol : MonoBehaviour
+{
+	public ParticleSystem kayanyazi,onluk;
+	public float speed=0.01f;	
+	public Transform yol,cam;
+	int sayac=0;
+	public int carpan;
+	public static float hiz;
+	Quaternion rot,rt;
+	float rotZ;
+	public float sag,sol; 
+		
+	public GUISkin mySkin,carpmabutton;
+
+	
+	float posX;
+	public Transform[] trafik;
+	int sira;
+	float mesafe;
+	public AudioClip carpti,frenle;
+	bool guibutton;
+
+	public static int dista;
+	
+	void Start () {
+		
+		// Saved so the tilt in Update can ease back to this starting rotation.
+		rot=transform.rotation;
+		// Time scale survives a scene load, so a restart after the near-freeze on collision would
+		// stay frozen without this.
+		Time.timeScale = 1; 
+ 
+	
+	}
+	
+	
+	void Update () 
+	{
+		// Each frame pulls speed toward 0.5, then divides by 1.0033, so 0.5 drops to about 0.498
+		// per frame. The decay is per frame, not per second.
+		speed=Mathf.Lerp(speed,0.5f,Time.deltaTime/25)/1.0033f;	
+		// Shown speed is speed times 290, so 0.4 reads 116. Readings above 145 show 144.
+		hiz = speed * 290;
+		if(hiz>145)
+		{
+			hiz=144;
+			
+		}
+		// The forward step is per frame: speed 0.4 moves 0.375 units.
+		transform.Translate(Vector3.forward*(speed/1.6f)*1.5f);
+		transform.Translate(new Vector3(Input.acceleration.x/7,0,0));
+		
+		// Keeps the car at a fixed height so collisions cannot lift or sink it.
+		transform.position= new Vector3(transform.position.x,0.5f,transform.position.z);
+		
+		mesafe = transform.position.z *1.1f;
+		posX = transform.position.x;
+		// Side limits come from the sol and sag fields set on the component.
+		posX = Mathf.Clamp(posX, sol, sag);
+		transform.position = new Vector3(posX, transform.position.y, transform.position.z);
+
+		Kenar();
+
+		// The camera keeps its own x and sits 2 above and 4 behind the car.
+		cam.transform.position = new Vector3(cam.transform.position.x ,
+		                                     transform.position.y +2 ,transform.position.z-4);
+
+		
+		sira = Random.Range(0,trafik.Length-1);
+	
+		if(Mathf.Abs(Input.acceleration.y) >0.1f)
+			{
+			
+			// Writes the raw z component of the quaternion, limited to plus or minus 0.03, which
+			// gives a small lean.
+			rotZ=transform.rotation.z -Input.acceleration.x/20;
+            rotZ = Mathf.Clamp(rotZ,-0.03f, 0.03f); 
+			rt=new Quaternion(transform.rotation.x,transform.rotation.y,rotZ,transform.rotation.w);
+			transform.rotation=rt;
+				
+			}
+		else
+			{
+			// With the device held flat, the car eases back to its start rotation.
+			transform.rotation=Quaternion.Slerp(transform.rotation,rot ,  Time.deltaTime * 10f);
+			}
+		
+	
+		RaycastHit hit;
+		// A trigger within 20 units ahead adds a road piece 100 units further than the last one.
+		if (Physics.Raycast(transform.position, Vector3.forward, out hit, 20))
+			if(hit.collider.gameObject.tag=="trigger")
+			{
+				sayac++;		
+				Vector3 offsetp = new Vector3(0, 0.45f, 100 * sayac);		
+				Transform d = Instantiate(yol,offsetp,Quaternion.identity) as Transform;				
+			
+			// After the first piece, traffic spawns one piece further ahead than the new road.
+			if(sayac>1)
+			{
+				Instantiate(trafik[sira], offsetp + new Vector3(0,0,100), Quaternion.identity);
+
+			}
+			else
+			{
+			
+				Instantiate(trafik[sira], offsetp, Quaternion.identity);
+			}
+
+			// The name yolN lets the piece two steps back be found and removed below.
+			d.gameObject.name = "yol" + sayac.ToString ();
+	
+			
+			
+				Destroy(hit.collider.gameObject);
+				if(sayac>1)
+				{
+					string name="yol"+(sayac-2).ToString();
+					GameObject obj=GameObject.Find(name);
+					Destroy(obj.gameObject);
+					spawner.olustur = true;
+				}
+		
+	}
+	
+}
+		
+	
+	
+void LateUpdate()
+	{
+
+		// Pulls speed back toward 0.5. A speed of exactly 0.5, or at or below 0.1, is left
+		// unchanged.
+		if(speed > 0.5f)
+			{
+				speed -= Time.deltaTime/20;
+			}
+		else if (speed > 0.1f && speed <0.5f)
+			{
+				speed += Time.deltaTime/40;
+			}
+	}
+	
+
+void OnGUI(){
+		
+		GUI.skin = mySkin; 
+		
+		// The HUD is laid out for 1280x800 and scaled to the real screen.
+		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 
+		                            (Screen.width / 1280f, Screen.height / 800f, 1f));
+		
+
+		GUILayout.BeginArea(new Rect(1050,80,150,330)); 
+		GUILayout.Space(16);
+		GUILayout.Label("SPEED");
+		GUILayout.Space(25);
+		GUI.skin.label.fontSize = 30;
+		GUILayout.BeginHorizontal();
+		GUILayout.Label(Mathf.RoundToInt(hiz).ToString());
+		GUI.skin.label.fontSize = 25;
+		GUILayout.Label("KMH");
+		GUILayout.EndHorizontal();
+		GUILayout.Label("Distance "+Mathf.RoundToInt(mesafe).ToString());
+			
+		GUILayout.EndArea();
+		
+		GUI.skin = carpmabutton;
+		
+		if (guibutton==true) {
+			
+			GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 (Screen.width / 1280f, 
+		                                                                            Screen.height / 800f, 1f));
+			GUILayout.BeginArea (new Rect (0, 0, 1280, 800));
+			
+			GUI.Box(new Rect (0, 0, 1280, 800), "Game Over"); 
+			
+			GUILayout.BeginArea (new Rect (700, 300, 600, 430));
+			GUILayout.Space (70);
+
+			
+			GUILayout.Label ("Near Miss :         " + pickup.ask);
+			GUILayout.Space (5);
+			GUILayout.BeginHorizontal ();
+			GUILayout.Label ("Cash Bonus: x  " + carpan);
+			GUILayout.Space (25);
+			GUILayout.Label (string.Empty);
+			GUILayout.EndHorizontal ();
+			GUILayout.Label ("Total Cash :     " + ((pickup.ask) * carpan));
+
+			GUILayout.Space (25);
+			
+			GUILayout.EndArea ();
+			
+			
+			
+			if (GUI.Button (new Rect (250f, 600, 350f, 100f), "Main Menu")) {
+				
+				Application.LoadLevel ("anaMenu1");				
+				Time.timeScale = 1;
+				
+
+			}
+			if (GUI.Button (new Rect (650f, 600, 350f, 100f), "Restart")) {
+				Application.LoadLevel (Application.loadedLevel);
+				Time.timeScale=1;
+				
+
+			}
+			
+			GUILayout.EndArea ();
+			
+		}
+		
+		
+		
+	}
+	
+void Gaz()
+	{
+		if(hiz<150)
+			{
+			speed+=Time.deltaTime/12;
+			}
+	}
+	
+void Fren()
+	{
+		
+		if(speed>0)
+			{
+			speed-=Time.deltaTime/6;
+			audio.PlayOneShot(frenle);
+			}
+	}	
+
+void Kenar()
+	{
+		// Beyond 3.3 units from the centre, speeds above 0.3 lose speed each frame.
+		if(transform.position.x <-3.3f && speed>0.3f)
+			{
+				speed-=Time.deltaTime/6;
+		
+			}
+		if(transform.position.x >3.3f&& speed>0.3f)
+			{
+				speed-=Time.deltaTime/6;
+		
+			}
+	}
+
+void OnCollisionEnter(Collision collision) {
+			
+	    if (gameObject.tag == "Player")
+				{
+
+						guibutton=true;
+						// Adds the near misses times the multiplier to the saved Cash total and
+						// writes it out at once.
+						dolar.nakit=PlayerPrefs.GetInt("Cash")+(((pickup.ask) * carpan));
+					   PlayerPrefs.SetInt("Cash", dolar.nakit);
+						PlayerPrefs.Save();
+						// Nearly stops time instead of pausing it, and the menu buttons set it
+						// back to 1.
+						Time.timeScale = 0.0001f;
+						Debug.Log("carptin");
+						audio.PlayOneShot(carpti);
+			
+						speed=0;
+				}
+		}
+
+	void OnTriggerEnter(Collider other)
+	{
+		
+		if (other.gameObject.tag == "Pickup") {
+			
+			kayanyazi.Play(kayanyazi);
+		}
+		if (other.gameObject.tag == "Pickup2") {
+			
+			onluk.Play(onluk);
+		}
+
+	}
+}
