@@ -71,9 +71,9 @@ public class ArabaBeyazKontrol : MonoBehaviour
 	
 		cam.transform.position = new Vector3(cam.transform.position.x, transform.position.y+2, transform.position.z - 4);
 	
-		// Random.Range with int bounds excludes the upper bound, so the last trafik entry is never
-		// picked and an array of one element always gives index 0.
-		sira = Random.Range(0, trafik.Length - 1);
+		// Random.Range with int bounds excludes the upper bound, so passing Length lets every trafik
+		// entry be picked.
+		sira = Random.Range(0, trafik.Length);
 			
 		// Banking is applied only while the device is tilted forward or back past 0.1; otherwise
 		// the car eases back to its starting rotation.

@@ -67,8 +67,8 @@ public class ArabaCoupeKontrol : MonoBehaviour
 	
 		cam.transform.position = new Vector3(cam.transform.position.x, transform.position.y+2, transform.position.z - 4);
 	
-		// The upper bound is exclusive, so the last trafik prefab is never chosen.
-		sira = Random.Range(0, trafik.Length - 1);
+		// The upper bound is exclusive, so any trafik prefab can be chosen.
+		sira = Random.Range(0, trafik.Length);
 			
 		if (Mathf.Abs(Input.acceleration.y) > 0.1f)
 		{

@@ -64,8 +64,8 @@ public class ArabaDondurmaKontrol : MonoBehaviour
 		// Camera sits higher and further back (3.5 up, 6 behind) than for the other cars.
 		cam.transform.position = new Vector3(cam.transform.position.x, transform.position.y+3.5f, transform.position.z - 6);
 	
-		// The upper bound is exclusive, so the last trafik entry is never spawned.
-		sira = Random.Range(0, trafik.Length - 1);
+		// The upper bound is exclusive, so any trafik entry can be spawned.
+		sira = Random.Range(0, trafik.Length);
 			
 		if (Mathf.Abs(Input.acceleration.y) > 0.1f)
 		{

@@ -75,7 +75,7 @@ public class ArabaHurdaKontrol : MonoBehaviour
 		transform.position = new Vector3(posX, transform.position.y, transform.position.z);
 		Kenar();
 		cam.transform.position = new Vector3(cam.transform.position.x,transform.position.y + ustcam,transform.position.z - arkacam);
-		sira = Random.Range(0, trafik.Length-1);
+		sira = Random.Range(0, trafik.Length);
 		// The car leans only while the y tilt exceeds 0.1; otherwise it eases back to its starting
 		// rotation.
 		if(Mathf.Abs(Input.acceleration.y) > 0.1f){

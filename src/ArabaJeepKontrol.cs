@@ -70,7 +70,7 @@ public class ArabaJeepKontrol : MonoBehaviour
 		Kenar();
 		
 		cam.transform.position = new Vector3(cam.transform.position.x,transform.position.y + 2,transform.position.z - 4);
-		sira = Random.Range(0, trafik.Length-1);
+		sira = Random.Range(0, trafik.Length);
 		// Lean follows x tilt only while the y tilt exceeds 0.1; otherwise it eases back to the
 		// start rotation.
 		if(Mathf.Abs(Input.acceleration.y) > 0.1f){

@@ -67,7 +67,7 @@ public float speed = 0.01f;
 		Kenar();
 		
 		cam.transform.position = new Vector3(cam.transform.position.x,transform.position.y + 2,transform.position.z - 4);
-		sira = Random.Range(0, trafik.Length-1);
+		sira = Random.Range(0, trafik.Length);
 		if(Mathf.Abs(Input.acceleration.y) > 0.1f){
 			 // Lean is the z tilt minus x acceleration / 20, clamped to plus or minus 0.03.
 			 rotZ = transform.rotation.z - Input.acceleration.x/20;

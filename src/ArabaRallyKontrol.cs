@@ -72,7 +72,7 @@ public class ArabaRallyKontrol : MonoBehaviour
 		                                     transform.position.y +2 ,transform.position.z-4);
 
 		
-		sira = Random.Range(0,trafik.Length-1);
+		sira = Random.Range(0,trafik.Length);
 	
 		if(Mathf.Abs(Input.acceleration.y) >0.1f)
 			{

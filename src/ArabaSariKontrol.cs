@@ -73,8 +73,8 @@ public class ArabaSariKontrol : MonoBehaviour
 
         cam.transform.position = new Vector3 (cam.transform.position.x,transform.position.y+2,transform.position.z-4);
 
-		// The integer upper bound is exclusive, so indices 0 to Length-2 are drawn.
-		sira = Random.Range(0,trafik.Length-1);
+		// The integer upper bound is exclusive, so indices 0 to Length-1 are drawn.
+		sira = Random.Range(0,trafik.Length);
 
         if(Mathf.Abs(Input.acceleration.y)>0.1f)
 		{

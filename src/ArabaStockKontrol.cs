@@ -70,8 +70,8 @@ public class ArabaStockKontrol : MonoBehaviour
 
 		cam.transform.position = new Vector3 (cam.transform.position.x,transform.position.y+2,transform.position.z-4);
 
-		// The upper bound is excluded, so indices run 0 to Length-2.
-		sira = Random.Range(0,trafik.Length-1);
+		// The upper bound is excluded, so indices run 0 to Length-1.
+		sira = Random.Range(0,trafik.Length);
 
 		if(Mathf.Abs(Input.acceleration.y)>0.1f)
 		{

@@ -73,9 +73,8 @@ public class rabaLimoKontrol : MonoBehaviour {
 
         cam.transform.position = new Vector3(cam.transform.position.x, transform.position.y + 2, transform.position.z - 6f);
 
-        // Range excludes its upper bound, so the last entry of trafik is never picked; trafik
-        // needs at least two entries.
-        sira = Random.Range(0, trafik.Length - 1);
+        // Range excludes its upper bound, so every entry of trafik can be picked.
+        sira = Random.Range(0, trafik.Length);
 
         // Only steers while the device is tilted forward or back past 0.1; otherwise the car eases
         // back to its starting rotation.
