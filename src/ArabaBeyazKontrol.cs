@@ -212,7 +212,7 @@ public class ArabaBeyazKontrol : MonoBehaviour
 	}
 	void OnCollisionEnter ( Collision collision )
 	{
-		if(this.gameObject.tag == "Player")
+		if(this.gameObject.tag == "Player" && !guibutton)
 		{
 			guibutton = true;
 			// Adds this run's bonus (near misses times carpan) to the saved total once, at the

@@ -204,7 +204,7 @@ public class ArabaCoupeKontrol : MonoBehaviour
 	}
 	void OnCollisionEnter ( Collision collision )
 	{
-		if(this.gameObject.tag == "Player")
+		if(this.gameObject.tag == "Player" && !guibutton)
 		{
 			guibutton = true;
 			// Banks near misses times carpan into the saved "Cash" total once, at the moment of

@@ -202,7 +202,7 @@ public class ArabaDondurmaKontrol : MonoBehaviour
 	}
 	void OnCollisionEnter ( Collision collision )
 	{
-		if(this.gameObject.tag == "Player")
+		if(this.gameObject.tag == "Player" && !guibutton)
 		{
 			guibutton = true;
 			// Saved cash grows by near misses times carpan at the crash; the Game Over screen

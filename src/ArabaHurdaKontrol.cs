@@ -247,7 +247,7 @@ GUILayout.Label("SPEED");
 	
 	}
 	void OnCollisionEnter (Collision collision) {
-		if(gameObject.tag == "Player"){
+		if(gameObject.tag == "Player" && !guibutton){
 			
 			guibutton = true;
 			// Near-miss count times carpan is added to the saved "Cash" total and written at once.

@@ -224,7 +224,7 @@ GUILayout.Label("SPEED");
 	
 	}
 	void OnCollisionEnter (Collision collision) {
-		if(gameObject.tag == "Player"){
+		if(gameObject.tag == "Player" && !guibutton){
 			
 			guibutton = true;
 			// Saved cash grows by near misses times carpan, and the total is saved at once.

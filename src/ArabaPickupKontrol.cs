@@ -218,7 +218,7 @@ GUILayout.Label("SPEED");
 	
 	}
 	void OnCollisionEnter (Collision collision) {
-		if(gameObject.tag == "Player"){
+		if(gameObject.tag == "Player" && !guibutton){
 			
 			guibutton = true;
 			// The run's near misses times carpan are added to the stored "Cash" and saved

@@ -258,7 +258,7 @@ void Kenar()
 
 void OnCollisionEnter(Collision collision) {
 			
-	    if (gameObject.tag == "Player")
+	    if (gameObject.tag == "Player" && !guibutton)
 				{
 
 						guibutton=true;

@@ -257,7 +257,7 @@ public class ArabaRallyKontrol : MonoBehaviour
 	
 	void OnCollisionEnter(Collision collision) {
 		
-		if (gameObject.tag == "Player")
+		if (gameObject.tag == "Player" && !guibutton)
 			{
 
 						guibutton=true;

@@ -248,7 +248,7 @@ public class ArabaSaloonKontrol : MonoBehaviour
 	
 	void OnCollisionEnter(Collision collision) {
 		
-		if (gameObject.tag == "Player")
+		if (gameObject.tag == "Player" && !guibutton)
 			{
 
 						guibutton=true;

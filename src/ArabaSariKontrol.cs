@@ -229,9 +229,9 @@ public class ArabaSariKontrol : MonoBehaviour
 
     void OnCollisionEnter (Collision collision)
     {
-        // This tests the car's own tag, so contact with any collider ends the run. Each new
-        // contact adds the bonus to the saved Cash again.
-        if(gameObject.tag == "Player")
+        // This tests the car's own tag, so contact with any collider ends the run. The bonus is
+        // added to the saved Cash once, at the first contact.
+        if(gameObject.tag == "Player" && !guibutton)
         {
             guibutton = true;
             dolar.nakit = PlayerPrefs.GetInt("Cash") + pickup.ask * carpan;

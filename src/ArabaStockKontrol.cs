@@ -222,9 +222,9 @@ public class ArabaStockKontrol : MonoBehaviour
 
 	void OnCollisionEnter (Collision collision)
 	{
-		// Only the car's own tag is checked. Any contact ends the run and adds the bonus to the
-		// saved Cash again.
-		if(gameObject.tag == "Player")
+		// Only the car's own tag is checked. The first contact ends the run and adds the bonus to
+		// the saved Cash once.
+		if(gameObject.tag == "Player" && !guibutton)
 		{
 			guibutton = true;
 			dolar.nakit = PlayerPrefs.GetInt("Cash") + pickup.ask * carpan;

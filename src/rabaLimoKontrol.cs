@@ -253,7 +253,7 @@ void LateUpdate()
     void OnCollisionEnter(Collision collision)
     {
 
-        if (gameObject.tag == "Player")
+        if (gameObject.tag == "Player" && !guibutton)
         {
 
             guibutton = true;

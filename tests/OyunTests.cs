@@ -152,6 +152,11 @@ public class OyunTests : IDisposable
 		Assert.True(Time.timeScale < 0.001f);
 		Assert.Contains("sound: carpti", Host.Reports);
 
+		// Steering off the crashed car and back into it is a new contact, but the run is banked once.
+		Egim(1, 20);
+		OrtayaDonupCarp();
+		Assert.Contains("Cash=55", File.ReadAllLines(prefs));
+
 		Host.Click("Restart");
 		Host.Frame();
 		Assert.Equal("scene: 100m", Host.Reports.Last());
