@@ -160,7 +160,6 @@ GUILayout.Label("SPEED");
 		
 	GUI.skin = carpmabutton;
 	if(guibutton == true){
-	StartCoroutine(gom());	
 		
 	GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3(Screen.width/1280.0f, Screen.height/800.0f,1));	
     GUILayout.BeginArea(new Rect(0,0, 1280,800));	
@@ -256,14 +255,15 @@ GUILayout.Label("SPEED");
 		PlayerPrefs.SetInt("Cash",dolar.nakit);
 		PlayerPrefs.Save();
 		
-		// The near-zero time scale almost freezes play while the result screen shows. A button or
-		// gom sets it back to 1 before the scene changes.
+		// The near-zero time scale almost freezes play, but gom, started below, sets it back to 1
+		// at once for its two-second wait before the scene changes.
 		Time.timeScale =0.0001f;
 			
 						
 		Debug.Log("carptin");
 		audio.PlayOneShot(carpti);	
 		speed=0;
+		StartCoroutine(gom());
 		
 	}
 		
