@@ -115,8 +115,8 @@ public class ArabaBeyazKontrol : MonoBehaviour
 			// the counter and destroyed. Renaming clones breaks this lookup.
 			if(sayac > 1)
 			{
-				string bumper = "yol" + (sayac -2).ToString();
-				GameObject silme = GameObject.Find(bumper);
+				string objadi = "yol" + (sayac -2).ToString();
+				GameObject silme = GameObject.Find(objadi);
 				Destroy(silme.gameObject);
 				spawner.olustur = true;								
 			}

@@ -106,8 +106,8 @@ public class ArabaCoupeKontrol : MonoBehaviour
 			// clone naming must match.
 			if(sayac > 1)
 			{
-				string bumper = "yol" + (sayac -2).ToString();
-				GameObject silme = GameObject.Find(bumper);
+				string objadi = "yol" + (sayac -2).ToString();
+				GameObject silme = GameObject.Find(objadi);
 				Destroy(silme.gameObject);
 				spawner.olustur = true;								
 			}

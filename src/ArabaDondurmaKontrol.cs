@@ -103,8 +103,8 @@ public class ArabaDondurmaKontrol : MonoBehaviour
 			// stay alive.
 			if(sayac > 1)
 			{
-				string bumper = "yol" + (sayac -2).ToString();
-				GameObject silme = GameObject.Find(bumper);
+				string objadi = "yol" + (sayac -2).ToString();
+				GameObject silme = GameObject.Find(objadi);
 				Destroy(silme.gameObject);
 				spawner.olustur = true;								
 			}

@@ -101,9 +101,9 @@ public class ArabaJeepKontrol : MonoBehaviour
 		
 		Destroy(hit.collider.gameObject);
 			if(sayac > 1){
-		string yol1 = "yol" + (sayac-2).ToString();
-		GameObject mm = GameObject.Find(yol1);
-		Destroy(mm.gameObject);	
+		string objadi = "yol" + (sayac-2).ToString();
+		GameObject yolsil = GameObject.Find(objadi);
+		Destroy(yolsil.gameObject);	
 		spawner.olustur = true;
 		}
 		}

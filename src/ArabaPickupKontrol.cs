@@ -97,9 +97,9 @@ public float speed = 0.01f;
 		
 		Destroy(hit.collider.gameObject);
 			if(sayac > 1){
-		string yol1 = "yol" + (sayac-2).ToString();
-		GameObject mm = GameObject.Find(yol1);
-		Destroy(mm.gameObject);	
+		string objadi = "yol" + (sayac-2).ToString();
+		GameObject yolsil = GameObject.Find(objadi);
+		Destroy(yolsil.gameObject);	
 		spawner.olustur = true;
 		}
 		}

@@ -99,7 +99,7 @@ public class ArabaPolisKontrol : MonoBehaviour
 			{
 				sayac++;		
 				Vector3 offsetp = new Vector3(0, 0.45f, 100 * sayac);		
-				Transform d = Instantiate(yol,offsetp,Quaternion.identity) as Transform;				
+				Transform clone = Instantiate(yol,offsetp,Quaternion.identity) as Transform;				
 			
 			// After the first piece, traffic spawns one piece further ahead than the new road.
 			if(sayac>1)
@@ -114,7 +114,7 @@ public class ArabaPolisKontrol : MonoBehaviour
 			}
 
 			// The name yolN lets the piece two steps back be found and removed below.
-			d.gameObject.name = "yol" + sayac.ToString ();
+			clone.gameObject.name = "yol" + sayac.ToString ();
 	
 			
 			

@@ -97,7 +97,7 @@ public class ArabaRallyKontrol : MonoBehaviour
 			{
 				sayac++;		
 				Vector3 offsetp = new Vector3(0, 0.45f, 100 * sayac);		
-				Transform d = Instantiate(yol,offsetp,Quaternion.identity) as Transform;				
+				Transform clone = Instantiate(yol,offsetp,Quaternion.identity) as Transform;				
 			
 			// After the first piece, traffic spawns one piece further ahead than the new road.
 			if(sayac>1)
@@ -112,7 +112,7 @@ public class ArabaRallyKontrol : MonoBehaviour
 			}
 
 			// The name yolN lets the piece two steps back be found later.
-			d.gameObject.name = "yol" + sayac.ToString ();
+			clone.gameObject.name = "yol" + sayac.ToString ();
 
 			
 			

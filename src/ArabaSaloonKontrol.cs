@@ -93,7 +93,7 @@ public class ArabaSaloonKontrol : MonoBehaviour
 			{
 				sayac++;		
 				Vector3 offsetp = new Vector3(0, 0.45f, 100 * sayac);		
-				Transform d = Instantiate(yol,offsetp,Quaternion.identity) as Transform;				
+				Transform clone = Instantiate(yol,offsetp,Quaternion.identity) as Transform;				
 			
 			if(sayac>1)
 			{
@@ -107,7 +107,7 @@ public class ArabaSaloonKontrol : MonoBehaviour
 			}
 
 			// The name yolN lets the piece two steps back be found by name.
-			d.gameObject.name = "yol" + sayac.ToString ();
+			clone.gameObject.name = "yol" + sayac.ToString ();
 
 			
 			
